@@ -1,0 +1,97 @@
+// The host program, which stands in for the engine's player: it starts a scene, then reads one
+// command a line from standard input, runs frames, and prints the scene after each command.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+public class Program {
+	/// <summary>
+	/// Starts at Main, or at the scene named by the first argument.
+	/// </summary>
+	static void Main(string[] args){
+		Scenes.Start(args.Length > 0 ? args[0] : "Main");
+		Print();
+		string line;
+		while (!Engine.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit") {
+			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) {
+				continue;
+			}
+			if (Run(words)) {
+				Print();
+			} else {
+				Console.WriteLine("unknown command: " + line);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Runs the command and its frames; false when it is unknown.
+	/// </summary>
+	static bool Run(string[] words){
+		switch (words[0]) {
+			case "frames" when words.Length == 2 && int.TryParse(words[1], out int count):
+				for (int i = 0; i < count && !Engine.quit; i++) {
+					Engine.Frame();
+				}
+				return true;
+			case "press" when words.Length == 2:
+				// A button calls a public method of the scene's script.
+				MonoBehaviour script = Engine.objects.SelectMany(obj => obj.GetComponents<MonoBehaviour>())
+					.FirstOrDefault(b => b.GetType().GetMethod(words[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, Type.EmptyTypes) != null);
+				if (!script) {
+					return false;
+				}
+				script.GetType().GetMethod(words[1], Type.EmptyTypes).Invoke(script, null);
+				Engine.Frame();
+				return true;
+			case "key" when words.Length == 2 && words[1] == "escape":
+				Engine.Frame(KeyCode.Escape);
+				return true;
+			case "car" when words.Length == 4 && Object.FindObjectOfType<Player>():
+				// What the car's own driving would do.
+				Player player = Object.FindObjectOfType<Player>();
+				player.transform.position = new Vector3(Number(words[1]), player.transform.position.y, player.transform.position.z);
+				player.speedX = Number(words[2]);
+				player.stateValueTurbo = Number(words[3]);
+				Engine.Frame();
+				return true;
+		}
+		return false;
+	}
+
+	static float Number(string word){
+		return float.Parse(word, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// Prints the scene's objects, what the last frame drew and what the engine logged since.
+	/// </summary>
+	static void Print(){
+		Console.WriteLine("scene " + Application.loadedLevelName);
+		foreach (GameObject obj in Engine.objects) {
+			RectTransform rectTransform = obj.GetComponent<RectTransform>();
+			string line = "  " + obj.name + " at " + (rectTransform ? rectTransform.anchoredPosition.ToString() : obj.transform.position.ToString());
+			Text text = obj.GetComponent<Text>();
+			if (text) {
+				line += " text \"" + text.text + "\" colour " + text.color;
+			}
+			Image image = obj.GetComponent<Image>();
+			if (image) {
+				line += " image " + image.sprite.name + (image.enabled ? " shown" : " hidden");
+			}
+			Console.WriteLine(line);
+		}
+		foreach (var drawing in GUI.drawn) {
+			Console.WriteLine(FormattableString.Invariant($"  drew {drawing.what} at {drawing.position} alpha {drawing.alpha}"));
+		}
+		foreach (string entry in Engine.log) {
+			Console.WriteLine("  " + entry);
+		}
+		Engine.log.Clear();
+	}
+}
