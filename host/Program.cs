@@ -52,20 +52,23 @@ public class Program {
 			case "key" when words.Length == 2 && words[1] == "escape":
 				Engine.Frame(KeyCode.Escape);
 				return true;
-			case "car" when words.Length == 4 && Object.FindObjectOfType<Player>():
-				// What the car's own driving would do.
+			case "car" when words.Length == 4 && Number(words[1], out float x) && Number(words[2], out float speed) && Number(words[3], out float turbo):
 				Player player = Object.FindObjectOfType<Player>();
-				player.transform.position = new Vector3(Number(words[1]), player.transform.position.y, player.transform.position.z);
-				player.speedX = Number(words[2]);
-				player.stateValueTurbo = Number(words[3]);
+				if (!player) {
+					return false;
+				}
+				// What the car's own driving would do.
+				player.transform.position = new Vector3(x, player.transform.position.y, player.transform.position.z);
+				player.speedX = speed;
+				player.stateValueTurbo = turbo;
 				Engine.Frame();
 				return true;
 		}
 		return false;
 	}
 
-	static float Number(string word){
-		return float.Parse(word, CultureInfo.InvariantCulture);
+	static bool Number(string word, out float number){
+		return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 	}
 
 	/// <summary>
