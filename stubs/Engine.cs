@@ -35,7 +35,8 @@ namespace UnityEngine {
 		private static readonly List<(MonoBehaviour owner, IEnumerator routine, double resumeAt)> coroutines = new List<(MonoBehaviour, IEnumerator, double)>();
 
 		/// <summary>
-		/// Destroys every object not kept by DontDestroyOnLoad, then builds the named scene.
+		/// Destroys every object not kept by DontDestroyOnLoad, then builds the named scene and
+		/// wakes its behaviours.
 		/// </summary>
 		public static void LoadScene(string name){
 			foreach (GameObject obj in objects.ToArray()) {
@@ -45,6 +46,7 @@ namespace UnityEngine {
 			}
 			Application.loadedLevelName = name;
 			sceneBuilder(name);
+			Awaken();
 		}
 
 		/// <summary>
@@ -54,10 +56,7 @@ namespace UnityEngine {
 		public static void Frame(params KeyCode[] keysDown){
 			time += FRAME_TIME;
 			Input.keysDown = keysDown;
-			foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.awoken)) {
-				behaviour.awoken = true;
-				Send(behaviour, "Awake");
-			}
+			Awaken();
 			foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started)) {
 				behaviour.started = true;
 				Send(behaviour, "Start");
@@ -88,6 +87,13 @@ namespace UnityEngine {
 			if (owner && routine.MoveNext()) {
 				WaitForSeconds wait = routine.Current as WaitForSeconds;
 				coroutines.Add((owner, routine, time + (wait == null ? 0 : wait.seconds)));
+			}
+		}
+
+		private static void Awaken(){
+			foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.awoken)) {
+				behaviour.awoken = true;
+				Send(behaviour, "Awake");
 			}
 		}
 
