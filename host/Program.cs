@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 
 public class Program {
 	/// <summary>
@@ -41,26 +40,22 @@ public class Program {
 				return true;
 			case "press" when words.Length == 2:
 				// A button calls a public method of the scene's script.
-				MonoBehaviour script = Engine.objects.SelectMany(obj => obj.GetComponents<MonoBehaviour>())
-					.FirstOrDefault(b => b.GetType().GetMethod(words[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, Type.EmptyTypes) != null);
-				if (!script) {
-					return false;
+				foreach (MonoBehaviour script in Engine.objects.SelectMany(obj => obj.GetComponents<MonoBehaviour>())) {
+					MethodInfo method = script.GetType().GetMethod(words[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, Type.EmptyTypes);
+					if (method != null) {
+						method.Invoke(script, null);
+						Engine.Frame();
+						return true;
+					}
 				}
-				script.GetType().GetMethod(words[1], Type.EmptyTypes).Invoke(script, null);
-				Engine.Frame();
-				return true;
+				return false;
 			case "key" when words.Length == 2 && words[1] == "escape":
 				Engine.Frame(KeyCode.Escape);
 				return true;
 			case "car" when words.Length == 4 && Number(words[1], out float x) && Number(words[2], out float speed) && Number(words[3], out float turbo):
-				Player player = Object.FindObjectOfType<Player>();
-				if (!player) {
+				if (!Scenes.Car(x, speed, turbo)) {
 					return false;
 				}
-				// What the car's own driving would do.
-				player.transform.position = new Vector3(x, player.transform.position.y, player.transform.position.z);
-				player.speedX = speed;
-				player.stateValueTurbo = turbo;
 				Engine.Frame();
 				return true;
 		}

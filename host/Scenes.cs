@@ -75,6 +75,21 @@ public static class Scenes {
 	}
 
 	/// <summary>
+	/// Puts the car at x with that speed and turbo, as its own driving would; false when the
+	/// scene has no car.
+	/// </summary>
+	public static bool Car(float x, float speed, float turbo){
+		Player player = Object.FindObjectOfType<Player>();
+		if (!player) {
+			return false;
+		}
+		player.transform.position = new Vector3(x, player.transform.position.y, player.transform.position.z);
+		player.speedX = speed;
+		player.stateValueTurbo = turbo;
+		return true;
+	}
+
+	/// <summary>
 	/// Adds the script, each of its art and sound fields set to a placeholder named after the field.
 	/// </summary>
 	private static T Script<T>(GameObject obj) where T : MonoBehaviour, new() {

@@ -47,13 +47,10 @@ public abstract class GameTest {
 	}
 
 	/// <summary>
-	/// Puts the car at x with that speed and turbo, as its driving would, and runs a frame.
+	/// Puts the car at x with that speed and turbo, as the host's car command does, and runs a frame.
 	/// </summary>
 	protected static void Car(float x, float speed, float turbo){
-		Player player = Object.FindObjectOfType<Player>();
-		player.transform.position = new Vector3(x, 0, 0);
-		player.speedX = speed;
-		player.stateValueTurbo = turbo;
+		Assert.True(Scenes.Car(x, speed, turbo));
 		Engine.Frame();
 	}
 
