@@ -50,13 +50,12 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Runs one frame: Awake then Start for the behaviours new in the scene, Update, the due
-		/// coroutines, OnGUI, and last a pending LoadLevel. The given keys are down for this frame.
+		/// Runs one frame: Start for the behaviours new in the scene, Update, the due coroutines,
+		/// OnGUI, and last a pending LoadLevel. The given keys are down for this frame.
 		/// </summary>
 		public static void Frame(params KeyCode[] keysDown){
 			time += FRAME_TIME;
 			Input.keysDown = keysDown;
-			Awaken();
 			foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started)) {
 				behaviour.started = true;
 				Send(behaviour, "Start");

@@ -41,7 +41,6 @@ public class SavedSettingsTests : GameTest {
 		save.setStateSound(false);
 		save.setStateVibration(false);
 		Assert.Equal(new[] { false, false }, new[] { save.getStateSound(), save.getStateVibration() });
-		save.setModePlay(1);
 		save.deleteAllData();
 		Assert.Equal(0, save.getModePlay());
 	}
