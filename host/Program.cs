@@ -2,7 +2,6 @@
 // command a line from standard input, runs frames, and prints the scene after each command.
 using System;
 using System.Globalization;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,7 +39,7 @@ public class Program {
 				return true;
 			case "press" when words.Length == 2:
 				// A button calls a public method of the scene's script.
-				foreach (MonoBehaviour script in Engine.objects.SelectMany(obj => obj.GetComponents<MonoBehaviour>())) {
+				foreach (MonoBehaviour script in Engine.Behaviours()) {
 					MethodInfo method = script.GetType().GetMethod(words[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, Type.EmptyTypes);
 					if (method != null) {
 						method.Invoke(script, null);

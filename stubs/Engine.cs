@@ -96,7 +96,10 @@ namespace UnityEngine {
 			}
 		}
 
-		private static List<MonoBehaviour> Behaviours(){
+		/// <summary>
+		/// The behaviours of the objects now loaded.
+		/// </summary>
+		public static List<MonoBehaviour> Behaviours(){
 			return objects.SelectMany(obj => obj.GetComponents<MonoBehaviour>()).ToList();
 		}
 
