@@ -11,16 +11,18 @@ public class Program {
 	/// Starts at Main, or at the scene named by the first argument.
 	/// </summary>
 	static void Main(string[] args){
-		Scenes.Start(args.Length > 0 ? args[0] : "Main");
-		Print();
+		string scene = args.Length > 0 ? args[0] : "Main";
+		Scenes.Start(scene);
+		Show(scene);
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit") {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) {
 				continue;
 			}
+			scene = Application.loadedLevelName;
 			if (Run(words)) {
-				Print();
+				Show(scene);
 			} else {
 				Console.WriteLine("unknown command: " + line);
 			}
@@ -59,6 +61,17 @@ public class Program {
 				return true;
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// Prints the scene, after the first frame of one that the last frame loaded in place of the
+	/// given scene, as the engine runs that frame before it shows the scene.
+	/// </summary>
+	static void Show(string scene){
+		if (Application.loadedLevelName != scene) {
+			Engine.Frame();
+		}
+		Print();
 	}
 
 	static bool Number(string word, out float number){
