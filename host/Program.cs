@@ -64,8 +64,8 @@ public class Program {
 	}
 
 	/// <summary>
-	/// Prints the scene, after the first frame of one that the last frame loaded in place of the
-	/// given scene, as the engine runs that frame before it shows the scene.
+	/// Prints the scene. When the last frame loaded another scene than the given one, that scene's
+	/// first frame runs before, as the engine runs it before it shows the scene.
 	/// </summary>
 	static void Show(string scene){
 		if (Application.loadedLevelName != scene) {
