@@ -71,8 +71,8 @@ public class MusicManager : MonoBehaviour {
 	public void PlayWinSound(){
 		if(SaveStateHelper.Instance.getStateSound()){
 			// The effect sounds are played through the same AudioSource as the background music,
-			// at volume volSound.
-			GetComponent<AudioSource>().loop = false; 
+			// at volume volSound, so its loop stays on while the background runs.
+			GetComponent<AudioSource>().loop = isRunningSound; 
 			GetComponent<AudioSource>().PlayOneShot(winSound, volSound);
 		}
 	}
@@ -82,7 +82,7 @@ public class MusicManager : MonoBehaviour {
 	/// </summary>
 	public void PlayFailSound(){
 		if(SaveStateHelper.Instance.getStateSound()){
-			GetComponent<AudioSource>().loop = false; 
+			GetComponent<AudioSource>().loop = isRunningSound; 
 			GetComponent<AudioSource>().PlayOneShot(failSound, volSound);
 		}
 	}
@@ -92,7 +92,7 @@ public class MusicManager : MonoBehaviour {
 	/// </summary>
 	public void PlayJumpSound(){
 		if(SaveStateHelper.Instance.getStateSound()){
-			GetComponent<AudioSource>().loop = false; 
+			GetComponent<AudioSource>().loop = isRunningSound; 
 			GetComponent<AudioSource>().PlayOneShot(jumpSound, volSound);
 		}
 	}
@@ -102,7 +102,7 @@ public class MusicManager : MonoBehaviour {
 	/// </summary>
 	public void PlayTurboSound(){
 		if(SaveStateHelper.Instance.getStateSound()){
-			GetComponent<AudioSource>().loop = false; 
+			GetComponent<AudioSource>().loop = isRunningSound; 
 			GetComponent<AudioSource>().PlayOneShot(turboSound, volSound);
 		}
 	}

@@ -80,8 +80,9 @@ public class SaveStateHelper
 		if (percentage > sceneActual) {
 			if (percentage >= 100) {
 				// Only a new best of 100 or more unlocks the next scene, and setCurrentScene caps
-				// the stored value at 5.
-				this.setCurrentScene (currentScene += 1);
+				// the stored value at 5, which the cached copy reads back.
+				this.setCurrentScene (currentScene + 1);
+				currentScene = getCurrentScene ();
 			} else {
 				this.setPercentageScene (scene, percentage);
 			}
@@ -130,6 +131,7 @@ public class SaveStateHelper
 	public void deleteAllData ()
 	{
 		PlayerPrefs.DeleteAll ();
+		currentScene = getCurrentScene ();
 	}
 
 	public int getModePlay ()

@@ -41,8 +41,10 @@ public class SavedSettingsTests : GameTest {
 		save.setStateSound(false);
 		save.setStateVibration(false);
 		Assert.Equal(new[] { false, false }, new[] { save.getStateSound(), save.getStateVibration() });
+		save.saveSceneData(1, 100);
 		save.deleteAllData();
 		Assert.Equal(0, save.getModePlay());
+		Assert.False(save.isCompletedScene(1));
 	}
 }
 

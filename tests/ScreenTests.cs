@@ -222,6 +222,7 @@ public class MusicTests : GameTest {
 		Assert.Single(Engine.objects, obj => obj.GetComponent<MusicManager>());
 		Assert.Equal(new[] { "sound started: music (loop)" }, Engine.log);
 		MusicManager.instance.PlayJumpSound();
+		Assert.True(MusicManager.instance.GetComponent<AudioSource>().loop);
 		MusicManager.instance.StopBackground();
 		MusicManager.instance.PlayBackground();
 		Assert.Equal(new[] { "sound started: music (loop)", "sound started: jumpSound at volume 1", "sound stopped: music", "sound started: music (loop)" }, Engine.log);
