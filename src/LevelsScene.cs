@@ -29,7 +29,7 @@ public class LevelsScene : MonoBehaviour {
 		// currentScene is the highest level reached. playSceneN loads level N only when
 		// currentScene is at least N, so taps on locked levels do nothing.
 		currentScene = SaveStateHelper.Instance.getCurrentScene();
-		hiddePadlocks();
+		hidePadlocks();
 		//Search the labels and changes the text values
 		gameObjectAux = GameObject.FindGameObjectWithTag(LEVEL_NAME1_TAG);
     	// The two leading spaces pad each level name inside its label.
@@ -96,14 +96,14 @@ public class LevelsScene : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Hiddes the padlocks.
+	/// Hides the padlocks.
 	/// </summary>
-	private void hiddePadlocks(){
+	private void hidePadlocks(){
 		// The loop is 1-based to match the tag suffixes "Level_text_1" to "Level_text_4" and
 		// "Padlock_1" to "Padlock_4".
 		for (int i =1; i <= NUM_SCENES;i++ ){
 			showPercentSceneNumber(i);
-			hiddePadlockNumber(i);
+			hidePadlockNumber(i);
 		}
 	}
 	
@@ -118,13 +118,13 @@ public class LevelsScene : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Hiddes the padlock number.
+	/// Hides the padlock number.
 	/// </summary>
 	/// <param name="number">Number.</param>
-	private void hiddePadlockNumber(int number){
+	private void hidePadlockNumber(int number){
 	  // The padlock is hidden only for a completed level or the current one. All others keep their
 	  // padlock image.
-	  if (SaveStateHelper.Instance.isCompletedScene(number) || SaveStateHelper.Instance.isActuallyScene(number)){
+	  if (SaveStateHelper.Instance.isCompletedScene(number) || SaveStateHelper.Instance.isCurrentScene(number)){
 	  	gameObjectAux = GameObject.FindGameObjectWithTag(Constants.PADLOCK_TAG+number);
 	  	gameObjectAux.GetComponent<Image>().enabled = false;
 	  }

@@ -76,8 +76,8 @@ public class SaveStateHelper
 	public void saveSceneData (int scene, int percentage)
 	{
 		this.setLastPlayedPercentage (percentage);
-		int sceneActual = this.getPercentageScene (scene);
-		if (percentage > sceneActual) {
+		int savedPercentage = this.getPercentageScene (scene);
+		if (percentage > savedPercentage) {
 			if (percentage >= 100) {
 				// Only a new best of 100 or more unlocks the next scene, and setCurrentScene caps
 				// the stored value at 5, which the cached copy reads back.
@@ -107,25 +107,25 @@ public class SaveStateHelper
 
 	public bool isCompletedScene (int number)
 	{
-		return number < currentScene ? true : false;
+		return number < currentScene;
 	}
 
-	public bool isActuallyScene (int number)
+	public bool isCurrentScene (int number)
 	{
-		return number == currentScene ? true : false;
+		return number == currentScene;
 	}
 
 	public int getPercentageDistance (float distance)
 	{
 		// The whole-distance ceiling is taken before the integer divide, e.g. 150.2 becomes 151 *
 		// 100 / 300 = 50.
-		return (int) System.Math.Ceiling (distance) * 100 / 300;
+		return (int) System.Math.Ceiling (distance) * 100 / Constants.MAX_WIDTH_SCENE;
 	}
 
 	public int getPercentageInstructionDistance (float distance)
 	{
 		// Same as above with a length of 380, e.g. 190 gives 50.
-		return (int) System.Math.Ceiling (distance) * 100 / 380;
+		return (int) System.Math.Ceiling (distance) * 100 / Constants.MAX_WIDTH_INSTRUCTION_SCENE;
 	}
 
 	public void deleteAllData ()
@@ -151,7 +151,7 @@ public class SaveStateHelper
 		if (!PlayerPrefs.HasKey (SaveStateHelper.MODE_SOUND_TAG)) {
 			return false;
 		}
-		return PlayerPrefs.GetInt (SaveStateHelper.MODE_SOUND_TAG) == 1 ? true : false;
+		return PlayerPrefs.GetInt (SaveStateHelper.MODE_SOUND_TAG) == 1;
 	}
 
 	public void setStateSound (bool state)
@@ -169,7 +169,7 @@ public class SaveStateHelper
 		if (!PlayerPrefs.HasKey (SaveStateHelper.MODE_VIBRATION_TAG)) {
 			return false;
 		}
-		return PlayerPrefs.GetInt (SaveStateHelper.MODE_VIBRATION_TAG) == 1 ? true : false;
+		return PlayerPrefs.GetInt (SaveStateHelper.MODE_VIBRATION_TAG) == 1;
 	}
 
 	public void setStateVibration (bool state)

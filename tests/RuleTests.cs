@@ -11,7 +11,7 @@ public class SavedProgressTests : GameTest {
 		save.saveSceneData(1, 100);
 		Assert.Equal(new[] { 100, 2 }, new[] { save.getPercentageScene(1), save.getCurrentScene() });
 		Assert.True(save.isCompletedScene(1));
-		Assert.True(save.isActuallyScene(2));
+		Assert.True(save.isCurrentScene(2));
 	}
 
 	[Fact]
