@@ -44,7 +44,7 @@ public class MusicManager : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Plaies the background sound.
+	/// Plays the background sound.
 	/// </summary>
 	public void PlayBackground(){
 		// isRunningSound keeps menu scenes from restarting music that is already playing. Nothing
@@ -66,7 +66,7 @@ public class MusicManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plaies the win sound.
+	/// Plays the win sound.
 	/// </summary>
 	public void PlayWinSound(){
 		if(SaveStateHelper.Instance.getStateSound()){
@@ -78,7 +78,7 @@ public class MusicManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plaies the fail sound.
+	/// Plays the fail sound.
 	/// </summary>
 	public void PlayFailSound(){
 		if(SaveStateHelper.Instance.getStateSound()){
@@ -88,7 +88,7 @@ public class MusicManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plaies the jump sound.
+	/// Plays the jump sound.
 	/// </summary>
 	public void PlayJumpSound(){
 		if(SaveStateHelper.Instance.getStateSound()){
@@ -98,7 +98,7 @@ public class MusicManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plaies the turbo sound.
+	/// Plays the turbo sound.
 	/// </summary>
 	public void PlayTurboSound(){
 		if(SaveStateHelper.Instance.getStateSound()){

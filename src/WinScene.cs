@@ -20,8 +20,8 @@ public class WinScene : MonoBehaviour {
 	public Sprite ground2;
 	public Sprite ground3;
 	public Sprite ground4;
-	GameObject gameObjectAux;
-	GameObject gameObjectAux2;
+	GameObject backgroundObject;
+	GameObject groundObject;
 
 	const string GAME_WIN_TAG = "GameWin";
 	const string WIN_BACKGROUND_TAG = "WinBackground";
@@ -43,30 +43,30 @@ public class WinScene : MonoBehaviour {
 
 		MusicManager.instance.PlayWinSound();
 		GameObject gameObj = GameObject.FindGameObjectWithTag (GAME_WIN_TAG);
-		gameObjectAux = GameObject.FindGameObjectWithTag (WIN_BACKGROUND_TAG);
-		gameObjectAux2 = GameObject.FindGameObjectWithTag (WIN_GROUND_TAG);
+		backgroundObject = GameObject.FindGameObjectWithTag (WIN_BACKGROUND_TAG);
+		groundObject = GameObject.FindGameObjectWithTag (WIN_GROUND_TAG);
 
 		// Scenes 1 to 4 pick matching art; any other value goes back to the main menu, though the
 		// rest of Start still runs this frame.
 		switch (SaveStateHelper.Instance.getLastPlayedScene()) {
 				case 1:
-						gameObjectAux.GetComponent<Image>().sprite = background1;
-						gameObjectAux2.GetComponent<Image>().sprite = ground1;
+						backgroundObject.GetComponent<Image>().sprite = background1;
+						groundObject.GetComponent<Image>().sprite = ground1;
 						break;
 				case 2:
-						gameObjectAux.GetComponent<Image>().sprite = background2;
-						gameObjectAux2.GetComponent<Image>().sprite = ground2;
+						backgroundObject.GetComponent<Image>().sprite = background2;
+						groundObject.GetComponent<Image>().sprite = ground2;
 						break;
 				case 3:
-						gameObjectAux.GetComponent<Image>().sprite = background3;
-						gameObjectAux2.GetComponent<Image>().sprite = ground3;
+						backgroundObject.GetComponent<Image>().sprite = background3;
+						groundObject.GetComponent<Image>().sprite = ground3;
 						// Only scene 3 switches the texts to white, presumably for contrast with
 						// its art.
 						colorWhite = true;
 						break;
 				case 4:
-						gameObjectAux.GetComponent<Image>().sprite = background4;
-						gameObjectAux2.GetComponent<Image>().sprite = ground4;
+						backgroundObject.GetComponent<Image>().sprite = background4;
+						groundObject.GetComponent<Image>().sprite = ground4;
 						break;
 				default:
 					this.goMain();
