@@ -180,7 +180,7 @@ public class FirstScene : MonoBehaviour {
 				// OnGUI can run several times per frame, so this counter advances per call rather
 				// than per frame. In steps of 0.25 it shrinks the finger by up to 10 px over about
 				// 40 calls, then starts again.
-				tapCountAnimation += START_ALERT_X;
+				tapCountAnimation += 0.25f;
 				if(tapCountAnimation > TAP_MAX_OFFSET){
 					tapCountAnimation = 0;
 				}
@@ -192,7 +192,7 @@ public class FirstScene : MonoBehaviour {
 				// The joystick prompts share tapCountAnimation, so the pulse carries over from one
 				// prompt to the next instead of starting at zero.
 				GUI.DrawTexture(new Rect(startArrowX, topArrowY, widthArrow - tapCountAnimation, heightArrow - tapCountAnimation), fingerTexture, ScaleMode.ScaleToFit);
-				tapCountAnimation += START_ALERT_X;
+				tapCountAnimation += 0.25f;
 				if(tapCountAnimation > TAP_MAX_OFFSET){
 					tapCountAnimation = 0;
 				}
@@ -222,7 +222,7 @@ public class FirstScene : MonoBehaviour {
 				// Width and height are passed swapped compared with the other arrows, so this box
 				// has the arrow's height as its width.
 				GUI.DrawTexture(new Rect(rightArrowX,rightArrowY, heightArrow - tapCountAnimation, widthArrow - tapCountAnimation), fingerTexture, ScaleMode.ScaleToFit);
-				tapCountAnimation += START_ALERT_X;
+				tapCountAnimation += 0.25f;
 				if(tapCountAnimation > TAP_MAX_OFFSET){
 					tapCountAnimation = 0;
 				}
@@ -240,7 +240,7 @@ public class FirstScene : MonoBehaviour {
 				GUI.DrawTexture(new Rect(widthCamCentered-widthArrow/2,startAlertY+heightAlert + gestureTopToDownCountAnimation , widthArrow, heightArrow), fingerTexture, ScaleMode.ScaleToFit);
 				// The finger moves down 0.5 px per call and returns to the top after 50 px, about
 				// 100 calls per sweep.
-				gestureTopToDownCountAnimation += ALERT_WIDTH;
+				gestureTopToDownCountAnimation += 0.5f;
 				if(gestureTopToDownCountAnimation > GESTURE_TOP_TO_DOWN_MAX_OFFSET){
 					gestureTopToDownCountAnimation = 0;
 				}
@@ -250,7 +250,7 @@ public class FirstScene : MonoBehaviour {
 			if(target){
 				GUI.depth = 0;
 				GUI.DrawTexture(new Rect(startArrowX, downArrowY, widthArrow - tapCountAnimation, heightArrow - tapCountAnimation), fingerTexture, ScaleMode.ScaleToFit);
-				tapCountAnimation += START_ALERT_X;
+				tapCountAnimation += 0.25f;
 				if(tapCountAnimation > TAP_MAX_OFFSET){
 					tapCountAnimation = 0;
 				}

@@ -58,7 +58,7 @@ public class VelocityTurboBar : MonoBehaviour {
 				// wide screen with no inspector offset, 1000 - 20 - 200 = 780.
 				startTurboX = widthCam - barsOffset.x - barsWidth;
 
-				turboSpeed = 10;
+				turboSpeed = Constants.INIT_TURBO_SPEED_VALUE;
 
 				player = target.GetComponent<Player> ();
 		}
@@ -102,10 +102,10 @@ public class VelocityTurboBar : MonoBehaviour {
 				// drawn.
 				GUI.color = colPreviousGUIColor;
 				
-				// Both remarks share newAlpha, so with both on it climbs twice per OnGUI call. The
-				// step reuses INDICATOR_WIDTH (0.01): about 90 steps from 0.1 to past 1, then it
+				// Both remarks share newAlpha, so with both on it climbs twice per OnGUI call. Its
+				// step of 0.01 takes about 90 steps from 0.1 to past 1, then it
 				// wraps back to 0.1.
-				newAlpha += INDICATOR_WIDTH;
+				newAlpha += 0.01f;
 				if (newAlpha > 1){
 						newAlpha = 0.1f;
 				}
@@ -120,7 +120,7 @@ public class VelocityTurboBar : MonoBehaviour {
 				
 				GUI.color = colPreviousGUIColor;
 				
-				newAlpha += INDICATOR_WIDTH;
+				newAlpha += 0.01f;
 				if (newAlpha > 1){
 						newAlpha = 0.1f;
 				}
